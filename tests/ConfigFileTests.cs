@@ -1,0 +1,42 @@
+using System;
+using System.Collections;
+using System.IO;
+using Xunit;
+
+namespace readWriteCfg {
+    public class ConfigFileTests : IDisposable {
+        // Each test gets its own temporary .cfg file
+        readonly string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".cfg");
+
+        public void Dispose() {
+            File.Delete(path);
+        }
+
+        [Fact]
+        public void ReadSkipsCommentsAndBlankLines() {
+            File.WriteAllText(path, "// note\r\n\r\nname = \"my app\"\r\nport = \"80\"\r\n");
+            Hashtable ht = ConfigFile.ReadConfig(path);
+            Assert.Equal(2, ht.Count);
+            Assert.Equal("my app", ht["name"]);
+            Assert.Equal("80", ht["port"]);
+        }
+
+        [Fact]
+        public void ReadStopsAtDuplicateKey() {
+            File.WriteAllText(path, "a = \"1\"\nb = \"2\"\na = \"3\"\nc = \"4\"\n");
+            Hashtable ht = ConfigFile.ReadConfig(path);
+            Assert.Equal(2, ht.Count);
+            Assert.Equal("1", ht["a"]);
+        }
+
+        [Fact]
+        public void SaveRewritesOnlyGivenKeys() {
+            File.WriteAllText(path, "// keep\nname = \"old\"\nport = \"80\"\n");
+            Hashtable cfg = new Hashtable();
+            cfg["name"] = "new";
+            ConfigFile.SaveConfig(cfg, path);
+            Assert.Equal("// keep\nname = \"new\"\nport = \"80\"\n", File.ReadAllText(path));
+            Assert.Equal("new", ConfigFile.ReadConfig(path)["name"]);
+        }
+    }
+}
