@@ -23,8 +23,7 @@ namespace readWriteCfg {
             string key = "", value = "";
             Hashtable ht = new Hashtable();
 
-            // On a duplicate key, Add throws, reading stops, and only the entries read before that
-            // line are returned.
+            // On a duplicate key, the later line's value replaces the earlier one.
             try {
                 // Browse all lines
                 foreach (string line in lines) {
@@ -37,7 +36,7 @@ namespace readWriteCfg {
                         // becomes the value.
                         value = Regex.Replace(line, @".*""(.*)"".*", @"$1");
                         // Adding to hashtable
-                        ht.Add(key, value);
+                        ht[key] = value;
                     }
                 }
             } catch(Exception) { }

@@ -22,11 +22,12 @@ namespace readWriteCfg {
         }
 
         [Fact]
-        public void ReadStopsAtDuplicateKey() {
+        public void ReadKeepsLaterValueOfDuplicateKey() {
             File.WriteAllText(path, "a = \"1\"\nb = \"2\"\na = \"3\"\nc = \"4\"\n");
             Hashtable ht = ConfigFile.ReadConfig(path);
-            Assert.Equal(2, ht.Count);
-            Assert.Equal("1", ht["a"]);
+            Assert.Equal(3, ht.Count);
+            Assert.Equal("3", ht["a"]);
+            Assert.Equal("4", ht["c"]);
         }
 
         [Fact]
