@@ -57,7 +57,7 @@ namespace readWriteCfg {
             // Browse hashtable
             foreach (DictionaryEntry entry in cfg) {
                 // Replace in original readText all match with new values
-                readText = Regex.Replace(readText, "(" + entry.Key + "\\s?=\\s?)\".*\"", "$1\"" + entry.Value + "\"");
+                readText = Regex.Replace(readText, "(?m)^(" + Regex.Escape(entry.Key.ToString()) + "\\s?=\\s?)\".*\"", "$1\"" + Convert.ToString(entry.Value).Replace("$", "$$") + "\"");
             }
             // Saving file
             using (StreamWriter outputFile = new StreamWriter(path, false)) {

@@ -32,12 +32,14 @@ namespace readWriteCfg {
 
         [Fact]
         public void SaveRewritesOnlyGivenKeys() {
-            File.WriteAllText(path, "// keep\nname = \"old\"\nport = \"80\"\n");
+            // Only whole keys at the start of a line match, and '$' in a value is kept as written
+            File.WriteAllText(path, "// name = \"c\"\nusername = \"u\"\nname = \"old\"\nhostXport = \"80\"\nhost.port = \"80\"\n");
             Hashtable cfg = new Hashtable();
-            cfg["name"] = "new";
+            cfg["name"] = "pa$$word";
+            cfg["host.port"] = "81";
             ConfigFile.SaveConfig(cfg, path);
-            Assert.Equal("// keep\nname = \"new\"\nport = \"80\"\n", File.ReadAllText(path));
-            Assert.Equal("new", ConfigFile.ReadConfig(path)["name"]);
+            Assert.Equal("// name = \"c\"\nusername = \"u\"\nname = \"pa$$word\"\nhostXport = \"80\"\nhost.port = \"81\"\n", File.ReadAllText(path));
+            Assert.Equal("pa$$word", ConfigFile.ReadConfig(path)["name"]);
         }
     }
 }
