@@ -17,9 +17,9 @@ namespace readWriteCfg {
         public static Hashtable ReadConfig(string path) {
             // Retrieve cfg file content
             string readText = File.ReadAllText(path);
-            // Splitting on '\n' alone leaves a trailing '\r' on lines from CRLF files. That '\r'
+            // Split on '\r' as well as '\n', so that no '\r' from CRLF files
             // stays in any value that has no quotes.
-            string[] lines = readText.Split(new char[] { '\n' });
+            string[] lines = readText.Split(new char[] { '\r', '\n' });
             string key = "", value = "";
             Hashtable ht = new Hashtable();
 
